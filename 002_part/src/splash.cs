@@ -105,6 +105,7 @@ public class splash : MonoBehaviour {
 		// Use this for initialization
 	void Start () {
 		levelName = "MainMenu";
+		StartCoroutine (showAdCoroutine ());
 
 	}
 	
