@@ -13,7 +13,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public Animation animation => GetComponent<Animation> ();
-		public Component GetComponent (Type type) => gameObject.GetComponent (type);
 		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
 	}
 
@@ -86,8 +85,7 @@ namespace UnityEngine
 					script.Send ("OnDisable");
 		}
 
-		public Component GetComponent (Type type) => components.FirstOrDefault (type.IsInstanceOfType);
-		public T GetComponent<T> () where T : Component => (T)GetComponent (typeof (T));
+		public T GetComponent<T> () where T : Component => components.OfType<T> ().FirstOrDefault ();
 		public static GameObject FindGameObjectWithTag (string tag) => Engine.objects.FirstOrDefault (o => o.activeSelf && o.tag == tag);
 		public static GameObject FindWithTag (string tag) => FindGameObjectWithTag (tag);
 	}

@@ -39,21 +39,21 @@ public class cameraAnimate : MonoBehaviour
 		if (PlayerPrefs.GetString ("orangeCarControl") == "True")
 		{
 			control1.SetActive (true);
-			((Rigidbody)control1.transform.GetChild (1).GetComponent (typeof(Rigidbody))).constraints = RigidbodyConstraints.FreezeAll;
+			control1.transform.GetChild (1).GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
 			control2.SetActive (false);
 			control3.SetActive (false);
 		}
 		else if (PlayerPrefs.GetString ("blueCarControl") == "True")
 		{
 			control2.SetActive (true);
-			((Rigidbody)control2.transform.GetChild (1).GetComponent (typeof(Rigidbody))).constraints = RigidbodyConstraints.FreezeAll;
+			control2.transform.GetChild (1).GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
 			control1.SetActive (false);
 			control3.SetActive (false);
 		}
 		else if (PlayerPrefs.GetString ("yellowCarControl") == "True")
 		{
 			control3.SetActive (true);
-			((Rigidbody)control3.transform.GetChild (0).GetComponent (typeof(Rigidbody))).constraints = RigidbodyConstraints.FreezeAll;
+			control3.transform.GetChild (0).GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
 			control1.SetActive (false);
 			control2.SetActive (false);
 		}
@@ -64,11 +64,11 @@ public class cameraAnimate : MonoBehaviour
 		// AIScript1 and OpponentCars2.
 		for (int i = 0; (i < OpponentCars.Length); i++)
 		{
-			AIScript [i] = (AI_Script)OpponentCars [i].GetComponent (typeof(AI_Script));
+			AIScript [i] = OpponentCars [i].GetComponent<AI_Script> ();
 		}
 		for (int i = 0; (i < OpponentCars2.Length); i++)
 		{
-			AIScript1 [i] = (AI_Script1)OpponentCars2 [i].GetComponent (typeof(AI_Script1));
+			AIScript1 [i] = OpponentCars2 [i].GetComponent<AI_Script1> ();
 		}
 		manager = AdsManager.SharedObject ();
 	}
@@ -177,8 +177,8 @@ public class cameraAnimate : MonoBehaviour
 		gui.SetActive (true);
 		pickups.SetActive (true);
 		fader.SetActive (false);
-		((faderScreen)fader.GetComponent (typeof(faderScreen))).enabled = false;
-		((GUITexture)fader.GetComponent (typeof(GUITexture))).enabled = false;
+		fader.GetComponent<faderScreen> ().enabled = false;
+		fader.GetComponent<GUITexture> ().enabled = false;
 		// Deactivating this object stops Update. Unity also halts any Invoke callbacks still
 		// pending on a disabled script, so the fader is not re-enabled afterwards.
 		gameObject.SetActive (false);
